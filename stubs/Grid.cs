@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Syncfusion.Grouping;
 using Syncfusion.Windows.Forms.Grid;
+using Syncfusion.Windows.Forms.Grid.Grouping;
 
 namespace Syncfusion.Grouping
 {
@@ -25,10 +26,10 @@ namespace Syncfusion.Grouping
 
 	public class Record
 	{
-		private Syncfusion.Windows.Forms.Grid.Grouping.GridGroupingControl grid;
+		private GridGroupingControl grid;
 		private object data;
 
-		internal Record(Syncfusion.Windows.Forms.Grid.Grouping.GridGroupingControl grid, object data)
+		internal Record(GridGroupingControl grid, object data)
 		{
 			this.grid = grid;
 			this.data = data;
@@ -75,10 +76,10 @@ namespace Syncfusion.Grouping
 	/// </summary>
 	public class SelectedRecordsCollection : IEnumerable
 	{
-		private Syncfusion.Windows.Forms.Grid.Grouping.GridGroupingControl grid;
+		private GridGroupingControl grid;
 		private List<SelectedRecord> items = new List<SelectedRecord>();
 
-		internal SelectedRecordsCollection(Syncfusion.Windows.Forms.Grid.Grouping.GridGroupingControl grid)
+		internal SelectedRecordsCollection(GridGroupingControl grid)
 		{
 			this.grid = grid;
 		}
