@@ -127,7 +127,7 @@ namespace GGC_Sorting
 					if ((_index == -1) || (_index >= _collection.Count))
 						throw new IndexOutOfRangeException("Enumerator not started.");
 					else
-						return (object)_currentElement;
+						return _currentElement;
 				}
 			}
 		
@@ -281,7 +281,7 @@ namespace GGC_Sorting
 					if ((_index == -1) || (_index >= _collection.Count))
 						throw new IndexOutOfRangeException("Enumerator not started.");
 					else
-						return (object)_currentElement;
+						return _currentElement;
 				}
 			}
 		

@@ -399,36 +399,36 @@ namespace GGC_Sorting
 			entity = new Entity();
 			entity.EntityId = 1;
 			entity.Name = "First Entity";
-			entity.LookupFirst = (lookupCollectionFirst[0] as Lookup);
-			entity.LookupSecond = (lookupCollectionSecond[0] as Lookup);			
+			entity.LookupFirst = lookupCollectionFirst[0];
+			entity.LookupSecond = lookupCollectionSecond[0];			
 			entityCollection.Add(entity);
 			
 			entity = new Entity();
 			entity.EntityId = 2;
 			entity.Name = "Second Entity";
-			entity.LookupFirst = (lookupCollectionFirst[1] as Lookup);
-			entity.LookupSecond = (lookupCollectionSecond[1] as Lookup);			
+			entity.LookupFirst = lookupCollectionFirst[1];
+			entity.LookupSecond = lookupCollectionSecond[1];			
 			entityCollection.Add(entity);
 								
 			entity = new Entity();
 			entity.EntityId = 3;
 			entity.Name = "Third Entity";
-			entity.LookupFirst = (lookupCollectionFirst[2] as Lookup);
-			entity.LookupSecond = (lookupCollectionSecond[2] as Lookup);			
+			entity.LookupFirst = lookupCollectionFirst[2];
+			entity.LookupSecond = lookupCollectionSecond[2];			
 			entityCollection.Add(entity);
 			
 			entity = new Entity();
 			entity.EntityId = 4;
 			entity.Name = "Fourth Entity";
-			entity.LookupFirst = (lookupCollectionFirst[3] as Lookup);
-			entity.LookupSecond = (lookupCollectionSecond[3] as Lookup);			
+			entity.LookupFirst = lookupCollectionFirst[3];
+			entity.LookupSecond = lookupCollectionSecond[3];			
 			entityCollection.Add(entity);												
 			
 			entity = new Entity();
 			entity.EntityId = 5;
 			entity.Name = "Fifth Entity";
-			entity.LookupFirst = (lookupCollectionFirst[4] as Lookup);
-			entity.LookupSecond = (lookupCollectionSecond[4] as Lookup);			
+			entity.LookupFirst = lookupCollectionFirst[4];
+			entity.LookupSecond = lookupCollectionSecond[4];			
 			entityCollection.Add(entity);																						
 			
 			return entityCollection;
