@@ -333,8 +333,8 @@ namespace GGC_Sorting
 
 			// Static cells show text with no editor. ReadOnly on AnyRecordFieldCell covers both
 			// plain and alternate rows.
-			grdPrimary.TableDescriptor.Appearance.RecordFieldCell.CellType = "Static";
-			grdPrimary.TableDescriptor.Appearance.AlternateRecordFieldCell.CellType = "Static";
+			grdPrimary.TableDescriptor.Appearance.RecordFieldCell.CellType = Constants.GridCellTypeStatic;
+			grdPrimary.TableDescriptor.Appearance.AlternateRecordFieldCell.CellType = Constants.GridCellTypeStatic;
 			grdPrimary.TableDescriptor.Appearance.AnyRecordFieldCell.ReadOnly = true;
 		}
 		
@@ -351,28 +351,28 @@ namespace GGC_Sorting
 			
 			column = new GridColumnDescriptor(Entity.PropertyName, Entity.PropertyName, "Name");
 			column.Width = 100;
-			column.Appearance.AnyRecordFieldCell.CellType = "Static";
+			column.Appearance.AnyRecordFieldCell.CellType = Constants.GridCellTypeStatic;
 			tableDescriptor.Columns.Add(column);	
 			
 			column = new GridColumnDescriptor(ColumnLookupFirst, ColumnLookupFirst, "First Lookup");
 			column.Width = 100;
-			column.Appearance.AnyRecordFieldCell.CellType = "Static";
+			column.Appearance.AnyRecordFieldCell.CellType = Constants.GridCellTypeStatic;
 			tableDescriptor.Columns.Add(column);			
 			
 			column = new GridColumnDescriptor(ColumnLookupSecond, ColumnLookupSecond, "Second Lookup");
 			column.Width = 100;
-			column.Appearance.AnyRecordFieldCell.CellType = "Static";
+			column.Appearance.AnyRecordFieldCell.CellType = Constants.GridCellTypeStatic;
 			tableDescriptor.Columns.Add(column);						
 			
 			column = new GridColumnDescriptor(Entity.PropertyIsActive, Entity.PropertyIsActive, "Is Active");
-			column.Appearance.AnyRecordFieldCell.CellType = "CheckBox";
+			column.Appearance.AnyRecordFieldCell.CellType = Constants.GridCellTypeCheckBox;
 			column.Appearance.AnyRecordFieldCell.HorizontalAlignment = GridHorizontalAlignment.Center;			
 			column.Width = 100;
 			column.Appearance.AnyRecordFieldCell.ReadOnly = false;
 			tableDescriptor.Columns.Add(column);			
 			
 			column = new GridColumnDescriptor(Entity.PropertyIsVisible, Entity.PropertyIsVisible, "Is Visible");
-			column.Appearance.AnyRecordFieldCell.CellType = "CheckBox";
+			column.Appearance.AnyRecordFieldCell.CellType = Constants.GridCellTypeCheckBox;
 			column.Appearance.AnyRecordFieldCell.HorizontalAlignment = GridHorizontalAlignment.Center;			
 			column.Width = 100;
 			column.Appearance.AnyRecordFieldCell.ReadOnly = false;			
